@@ -35,14 +35,14 @@ namespace StartABEdatasheetDefiner
 
         private static void SetExcelAddinRegistryKeys(uint loadBehavior)
         {
-            string launchFolder = Assembly.GetExecutingAssembly().CodeBase;
-            int pos = launchFolder.LastIndexOf('/');
+            string codeBase = Assembly.GetExecutingAssembly().CodeBase;
+            int pos = codeBase.LastIndexOf('/');
             StringBuilder manifest = new StringBuilder();
-            manifest.Append(launchFolder.Substring(0, pos + 1));
+            manifest.Append(codeBase.Substring(0, pos + 1));
             manifest.Append("ABEDefinerAddin.vsto|vstolocal");
-            using (RegistryKey softwareSubKey = Registry.CurrentUser)
+            using (RegistryKey currentUserKey = Registry.CurrentUser)
             {
-                using (RegistryKey addInRegistry = softwareSubKey.CreateSubKey(addInLocation))
+                using (RegistryKey addInRegistry = currentUserKey.CreateSubKey(addInLocation))
                 {
                     addInRegistry.SetValue("Description", "ABE Excel Datasheet Definer Add-In", RegistryValueKind.String);
                     addInRegistry.SetValue("FriendlyName", "ABEDefinerAddin", RegistryValueKind.String);
