@@ -55,10 +55,8 @@ namespace StartABEdatasheetDefiner
 
         private static Excel.Application StartExcel()
         {
-
             Type excelType = Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046"));
-            Excel.Application excelApp;
-            excelApp = (Excel.Application)Activator.CreateInstance(excelType);
+            Excel.Application excelApp = (Excel.Application)Activator.CreateInstance(excelType);
             excelApp.Visible = true;
             excelApp.UserControl = true;
             return excelApp;
